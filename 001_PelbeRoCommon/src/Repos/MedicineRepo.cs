@@ -42,7 +42,7 @@ namespace PelbeRo.Common.Repos
                     var dbTreatmentType = db.TreatmentTypes.FirstOrDefault(t => t.TreatmentType_ID == medicine.TreatmentType_ID);
                     if (dbMedicine == null)
                     {
-                        dbMedicine = new Repository.Medicine();
+                        dbMedicine = new Medicine();
                         dbMedicine.Medicine_ID = medicine.Medicine_ID;
                         dbMedicine.ProductName = medicine.ProductName;
                         dbMedicine.ProductImage = medicine.ProductImage;
@@ -105,7 +105,7 @@ namespace PelbeRo.Common.Repos
                     var dbTreatmentType = db.TreatmentTypes.FirstOrDefault(t => t.TreatmentType_ID == treatmentType.TreatmentType_ID);
                     if (dbTreatmentType == null)
                     {
-                        dbTreatmentType = new Repository.TreatmentType();
+                        dbTreatmentType = new TreatmentType();
                         dbTreatmentType.TreatmentType_ID = treatmentType.TreatmentType_ID;
                         // The incoming Description is stored in the local Type column.
                         dbTreatmentType.Type = treatmentType.Description;
