@@ -37,7 +37,7 @@ namespace PelbeRo.Helpers
             // decoded as a picture.
             this.IsPdf = ext == "pdf";
 
-            // A PDF is first rendered to BMP bytes of its first page, so both branches decode
+            // A PDF is first rendered to PNG bytes of its first page, so both branches decode
             // through the same Bitmap path.
             Bitmap bmp = this.IsPdf ? new Bitmap(new System.IO.MemoryStream(this.GetData(data))) : new Bitmap(new System.IO.MemoryStream(data));
             this.ResizeImage(bmp);
@@ -58,7 +58,7 @@ namespace PelbeRo.Helpers
                 oPage.Draw(gfx);
                 using (var ms = new System.IO.MemoryStream())
                 {
-                    img.Save(ms, ImageFormat.Bmp);
+                    img.Save(ms, ImageFormat.Png);
                     return ms.ToArray();
                 }
             }
