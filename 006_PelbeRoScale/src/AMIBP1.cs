@@ -33,9 +33,9 @@ namespace PelbeRo.Scale
         /// <param name="portName">Com Port</param>
         public void InitializeScale(string portName)
         {
-            // ReceivedBytesThreshold of 0 is passed here, unlike the other drivers, which use 16.
-            OpenPort(19200, 8, StopBits.One, Parity.None, portName, false, true, 0);
             serialPort.ReadBufferSize = 1024;
+            // ReceivedBytesThreshold of 1 is passed here, unlike the other drivers, which use 16.
+            OpenPort(19200, 8, StopBits.One, Parity.None, portName, false, true, 1);
 
             // Send Command "1" to start transmission of data from scale
             var INIT_COMMAND = new byte[4];

@@ -84,7 +84,14 @@ namespace PelbeRo.Scale
             serialPort.WriteTimeout = 500;
             serialPort.RtsEnable = rtsEnable;
             serialPort.DtrEnable = dtrEnable;
-            serialPort.ReceivedBytesThreshold = rcvdBytesThreshold;
+            try
+            {
+                serialPort.ReceivedBytesThreshold = rcvdBytesThreshold;
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no ReceivedBytesThreshold (nor raises DataReceived); the port works without it.
+            }
             serialPort.Open();
             // The handler is attached after Open, so bytes arriving during Open are only read by
             // the next event.
