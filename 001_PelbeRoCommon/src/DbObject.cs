@@ -102,6 +102,7 @@ namespace PelbeRo.Common
         /// </summary>
         public static void StartConnection(SqlConnection connection)
         {
+            sqlConnection = connection;
             sqlConnection.Open();
         }
 
@@ -916,6 +917,11 @@ namespace PelbeRo.Common
         #region Treatments
         public static void InsertAnimalTreatment(DataTable treatmentsDataTable)
         {
+            using (SqlBulkCopy s = new SqlBulkCopy(sqlConnection))
+            {
+                s.DestinationTableName = "AnimalTreatment";
+                s.WriteToServer(treatmentsDataTable);
+            }
         }
 
 		public static DataTable GetAllTreatmentHistory(DateTime p_FromDate, DateTime p_ToDate, string p_OwnerID, string p_AnimalGroupID)
@@ -1498,6 +1504,7 @@ namespace PelbeRo.Common
 
         public static void TruncateDispatchHistoryMessage()
         {
+            new SqlCommand() { CommandType = CommandType.StoredProcedure, Connection = sqlConnection, CommandText = "TruncateDispatchHistoryMessage" }.ExecuteNonQuery();
         }
 		#endregion
 		#region Association
