@@ -22,6 +22,7 @@ namespace PelbeRo.Scale
         Scale_3 = 4,
         ScaleRight_Negata = 5,
         AMI_BP1 = 6,
+        AMI_BP_1 = 6,
         ADAM_AE202 = 7,
     }
 

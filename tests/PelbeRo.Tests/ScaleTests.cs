@@ -23,7 +23,7 @@ namespace PelbeRo.Tests
         [Theory]
         [InlineData("Ruddweigh 300", "Ruddweigh300", 38400, true, false, "!",
                     new[] { "ST 125.5 kg\0\0", "GS 130.0 kg\0\0" }, new[] { "125.5 kg", "130.0 kg" })]
-        [InlineData(ScaleType.AMI_BP1, "AMIBP1", 19200, false, true, "\u000201\u0003",
+        [InlineData("AMI BP-1", "AMIBP1", 19200, false, true, "\u000201\u0003",
                     new[] { AMI_HEAD, AMI_TAIL + "\u000204\u0003" },
                     new[] { "982000123456789|1/2/3|50|4/5/6|10|7/8/9|0|10/11/12|12.3" })]
         [InlineData("ADAM AE202", "ADAM202", 9600, true, false, "", new[] { "Gross Wt      3.100 kg\r" }, new[] { "3.100" })]
