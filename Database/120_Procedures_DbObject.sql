@@ -406,7 +406,9 @@ CREATE PROCEDURE dbo.InsertBackupsForOwner
     @UpdateDate datetime = NULL
 AS
 BEGIN
-    INSERT INTO Backups (Backup_ID, Owner_ID, BackupNumber, UpdateDate) VALUES (@Backup_ID, @Owner_ID, @BackupNumber, @UpdateDate);
+    INSERT INTO Backups (Backup_ID, Owner_ID, BackupNumber, UpdateDate)
+    SELECT @Backup_ID, @Owner_ID, @BackupNumber, @UpdateDate
+    WHERE NOT EXISTS (SELECT 1 FROM Backups WHERE Backup_ID = @Backup_ID);
 END
 GO
 
