@@ -94,7 +94,7 @@ sealed class Engine
         string sql = $"INSERT INTO \"{Bulk.Table.ToLowerInvariant()}\" ({string.Join(", ", Bulk.Cols.Select(c => "\"" + c.ToLowerInvariant() + "\""))}) VALUES ("
             + string.Join(", ", Bulk.Cols.Select((c, i) => "$" + (i + 1))) + ")";
         foreach (var row in rows)
-            Query(sql, row.Select((v, i) => Param(new Var { Kind = types[i].Kind, Value = v })).ToList(), null);
+            Query(sql, row.Select((v, i) => Param(new Var { Kind = types[i].Kind, Value = v })).ToList(), _ => { });
     }
 
     #endregion
@@ -334,8 +334,7 @@ sealed class Engine
                 if (e.SqlState == "42P18" && attempt == 0 && ps != null)    // a parameter nothing gives a type: send it as text
                 {
                     foreach (var p in ps) if (p.NpgsqlDbType == NpgsqlDbType.Unknown) p.NpgsqlDbType = NpgsqlDbType.Text;
-                    if (InTx) Run("SAVEPOINT standin");
-                    continue;
+                    continue;   // the savepoint is still there after ROLLBACK TO
                 }
                 if (InTx) Run("RELEASE SAVEPOINT standin");
                 throw Map(e);

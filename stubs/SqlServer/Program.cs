@@ -35,7 +35,7 @@ static class Program
             int errors = Start(scripts);
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
-            if (File.ResolveLinkTarget("/proc/self/fd/0", false)?.Name.StartsWith("pipe:") == true)
+            if (StdinIsPipe())
                 new Thread(() => { while (Console.In.Read() >= 0) { } Stop(); Environment.Exit(0); }) { IsBackground = true }.Start();
             Console.WriteLine($"Ready on 127.0.0.1:{port}" + (errors > 0 ? $" ({errors} script batches failed)" : ""));
             while (true)
@@ -85,7 +85,7 @@ static class Program
             for (int b = 0; b < batches.Length; b++)
             {
                 try { eng.RunBatch(batches[b]); }
-                catch (Exception e) when (e is TsqlError or NotSupportedException or ArgumentException or InvalidOperationException)
+                catch (Exception e)
                 {
                     errors++;
                     Console.Error.WriteLine($"{Path.GetFileName(f)}, batch {b + 1}: {e.Message}");
@@ -93,6 +93,12 @@ static class Program
             }
         }
         return errors;
+    }
+
+    static bool StdinIsPipe()
+    {
+        try { return File.ResolveLinkTarget("/proc/self/fd/0", false)?.Name.StartsWith("pipe:") == true; }
+        catch (IOException) { return false; }
     }
 
     /// Runs a PostgreSQL tool, as user postgres when we are root.

@@ -111,7 +111,7 @@ sealed class Session
             }
             if (!r.End) r.P++;
             int status = 0;
-            if (s_trace) Console.Error.WriteLine($"rpc {name}: " + string.Join(", ", args.Select(a => $"{a.Name}={a.Value.Value}")));
+            if (s_trace) Console.Error.WriteLine($"rpc {name}: " + string.Join(", ", args.Select(a => Clip($"{a.Name}={a.Value.Value}"))));
             Guard(() =>
             {
                 int i = 0;
@@ -129,6 +129,8 @@ sealed class Session
         }
         _io.Send();
     }
+
+    static string Clip(string s) => s.Length > 300 ? s[..300] + "..." : s;
 
     void Transaction(byte[] m)
     {

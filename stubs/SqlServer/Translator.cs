@@ -88,8 +88,7 @@ static class Translator
     /// T-SQL functions that PostgreSQL knows under another name (the rest of T-SQL's are in Prelude).
     static readonly Dictionary<string, string> Functions = new(StringComparer.OrdinalIgnoreCase)
     {
-        ["isnull"] = "coalesce", ["sysdatetime"] = "tsql.getdate", ["current_timestamp"] = "localtimestamp",
-        ["scope_identity"] = "lastval", ["ceiling"] = "ceil", ["user_name"] = "current_user",
+        ["isnull"] = "coalesce", ["sysdatetime"] = "tsql.getdate", ["scope_identity"] = "lastval", ["ceiling"] = "ceil",
     };
 
     /// SQL Server type name -> PostgreSQL type and the kind of value (s string, i int, l bigint, h smallint, b bit,
@@ -366,11 +365,13 @@ static class Translator
                 int c = Close(t, i + 1);
                 switch (w)
                 {
-                    case "convert":   // CONVERT(type, expr[, style]) -> CAST(expr AS type)
+                    case "convert":   // CONVERT(type, expr[, style]) -> CAST(expr AS type); style 1 to text: binary as '0x' hex digits
                     {
                         var args = SplitCommas(t, i + 2, c);
                         int j = 0;
                         var ty = ReadType(args[0], ref j);
+                        if (ty.Kind == 's' && args.Count > 2 && args[2].Count == 1 && args[2][0].T == "1")
+                        { o.Add(P("CAST('0x' || upper(encode(CAST(")); o.AddRange(Rewrite(args[1], vars)); o.Add(P("AS bytea), 'hex')) AS citext)")); i = c; continue; }
                         o.Add(P("CAST(")); o.AddRange(Rewrite(args[1], vars)); o.Add(P("AS " + ty.Pg + ")"));
                         i = c;
                         continue;
@@ -449,7 +450,6 @@ static class Translator
         if (t[0].Is("CREATE") && t[1].Is("TABLE"))
         {
             i = 2;
-            int n0 = i;
             ReadName(t, ref i);
             o.AddRange(t.GetRange(0, i));
             int c = Close(t, i);

@@ -1729,14 +1729,13 @@ namespace PelbeRo.Common.Repos
             {
                 command.Parameters.Add(new SqlParameter("@BreedingDays", p_BreedingDays));
             }
-            // The animal start and end dates are sent under the season parameter names.
             if (p_AnimalStartDate.Date.CompareTo(DateTime.MinValue.Date) != 0)
             {
-                command.Parameters.Add(new SqlParameter("@SeasonStartDate", p_AnimalStartDate));
+                command.Parameters.Add(new SqlParameter("@AnimalStartDate", p_AnimalStartDate));
             }
             if (p_AnimalEndDate.Date.CompareTo(DateTime.MinValue.Date) != 0)
             {
-                command.Parameters.Add(new SqlParameter("@SeasonEndDate", p_AnimalEndDate));
+                command.Parameters.Add(new SqlParameter("@AnimalEndDate", p_AnimalEndDate));
             }
 
             return command.ExecuteNonQuery();
