@@ -617,6 +617,7 @@ namespace PelbeRo.Common.Repos
 
         public void DeleteLocation(string locationID)
         {
+            new LocationRepo().DeleteLocation(locationID);
         }
 
         /// <summary>
