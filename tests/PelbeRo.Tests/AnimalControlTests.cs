@@ -1,8 +1,8 @@
 using System;
-using System.Data.SqlClient;
 using System.Linq;
 using PelbeRo.Repository;
 using Xunit;
+using static PelbeRo.Tests.TestDatabase;
 
 namespace PelbeRo.Tests
 {
@@ -11,16 +11,6 @@ namespace PelbeRo.Tests
         // Opens the "FENSALIXConn" connection of App.config, as DbObject does; every row below has IDs of its own.
         private readonly AnimalControl m_Control = new AnimalControl();
         private readonly string m_Id = Guid.NewGuid().ToString("N").Substring(0, 12);
-
-        private void Insert(string p_Table, string p_Columns, params object[] p_Values)
-        {
-            var l_Names = Enumerable.Range(0, p_Values.Length).Select(l_I => "@p" + l_I).ToArray();
-            var l_Cmd = new SqlCommand("INSERT INTO " + p_Table + " (" + p_Columns + ") VALUES (" + string.Join(", ", l_Names) + ")",
-                                       m_Control.Connection);
-            for (var l_I = 0; l_I < p_Values.Length; l_I++)
-                l_Cmd.Parameters.AddWithValue(l_Names[l_I], p_Values[l_I] ?? DBNull.Value);
-            l_Cmd.ExecuteNonQuery();
-        }
 
         private void InsertAnimal(string p_Suffix, string p_Owner, string p_Paddock, string p_Type, string p_Gender, string p_Secondary)
         {

@@ -1,14 +1,13 @@
 using System;
 using System.Collections;
-using System.Configuration;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
 using PelbeRo.Common;
 using PelbeRo.Reporting;
 using Xunit;
+using static PelbeRo.Tests.TestDatabase;
 
 namespace PelbeRo.Tests
 {
@@ -24,24 +23,13 @@ namespace PelbeRo.Tests
 
         public ReportViewerTests()
         {
-            if (DbObject.sqlConnection == null || DbObject.sqlConnection.State != ConnectionState.Open)
-                DbObject.StartConnection(ConfigurationManager.ConnectionStrings["DbObject"].ConnectionString);
+            TestDatabase.Open();
             SessionObject.OwnerID = "O" + m_Id;
             SessionObject.LicenceTypeID = null;
             Insert("Owner", "Owner_ID, OwnerName, Address1, Address2", "O" + m_Id, "Smith", "1 Main Rd", "Farm");
             Insert("AnimalType", "AnimalType_ID, Description, AnimalGroup_ID", "T" + m_Id, "Bonsmara", "1");
             Insert("AnimalType", "AnimalType_ID, Description, AnimalGroup_ID", "W" + m_Id, "Kudu", "2");
             Insert("Location", "Location_ID, Owner_ID, Description, RequiredWeight", "L" + m_Id, "O" + m_Id, "Camp " + m_Id, 50m);
-        }
-
-        private void Insert(string p_Table, string p_Columns, params object[] p_Values)
-        {
-            var l_Names = Enumerable.Range(0, p_Values.Length).Select(l_I => "@p" + l_I).ToArray();
-            var l_Cmd = new SqlCommand("INSERT INTO " + p_Table + " (" + p_Columns + ") VALUES (" + string.Join(", ", l_Names) + ")",
-                                       DbObject.sqlConnection);
-            for (var l_I = 0; l_I < p_Values.Length; l_I++)
-                l_Cmd.Parameters.AddWithValue(l_Names[l_I], p_Values[l_I] ?? DBNull.Value);
-            l_Cmd.ExecuteNonQuery();
         }
 
         /// <summary>
