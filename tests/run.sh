@@ -7,12 +7,6 @@ dotnet build PelbeRo.sln || exit 1
 # The serial-port stand-in (stubs/SerialPty) for the scale and RFID tests, preloaded into the test run
 shim=$(mktemp --suffix=.so)
 gcc -shared -fPIC -o "$shim" stubs/SerialPty/serialpty.c -ldl || exit 1
-log=$(mktemp)
-dotnet run --project stubs/SqlServer --no-build -- --port 1433 Database > >(tee "$log") 2>&1 &
-server=$!
-trap 'kill $server 2>/dev/null; wait $server; rm -f "$log" "$shim"' EXIT
-until grep -q '^Ready' "$log"; do
-    kill -0 $server 2>/dev/null || { echo "SQL Server stand-in did not start"; exit 1; }
-    sleep 0.5
-done
+cleanup="$shim"
+. stubs/SqlServer/start.sh
 LD_PRELOAD="$shim" xvfb-run -a dotnet test PelbeRo.sln --no-build
