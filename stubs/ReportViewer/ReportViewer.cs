@@ -69,6 +69,17 @@ namespace Microsoft.Reporting.WinForms
             DataGridView l_Grid = new DataGridView() { Dock = DockStyle.Fill, AutoGenerateColumns = false, ReadOnly = true, AllowUserToAddRows = false };
             // The default handler of a bad cell value is a modal message box.
             l_Grid.DataError += (s, e) => e.ThrowException = false;
+            // A missing picture is DBNull, which Mono's image cell cannot convert (and null paints its missing-image
+            // icon): it paints as an empty cell, a blank image.
+            System.Drawing.Bitmap l_NoPicture = new System.Drawing.Bitmap(1, 1);
+            l_Grid.CellFormatting += (s, e) =>
+            {
+                if (e.Value is DBNull && l_Grid.Columns[e.ColumnIndex] is DataGridViewImageColumn)
+                {
+                    e.Value = l_NoPicture;
+                    e.FormattingApplied = true;
+                }
+            };
             foreach (XElement l_Field in p_DataSet.Descendants().Where(x => x.Name.LocalName == "Field"))
             {
                 string l_Type = l_Field.Elements().Where(x => x.Name.LocalName == "TypeName").Select(x => x.Value).FirstOrDefault();

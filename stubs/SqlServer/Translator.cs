@@ -341,6 +341,10 @@ static class Translator
                 continue;
             }
             if (k.K == 'v') { o.Add(P(vars?.Invoke(k) ?? throw new TsqlError(137, $"Must declare the scalar variable \"{k.T}\"."))); continue; }
+            // INFORMATION_SCHEMA.TABLES / COLUMNS -> the views in tsql, whose names compare without case as SQL Server's do
+            if (k.IsName && k.T.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase) && next != null && next.Op(".")
+                && i + 2 < t.Count && t[i + 2].IsName && (t[i + 2].T.Equals("TABLES", StringComparison.OrdinalIgnoreCase) || t[i + 2].T.Equals("COLUMNS", StringComparison.OrdinalIgnoreCase)))
+            { o.Add(P("tsql")); continue; }
             if (k.Op("!<")) { o.Add(P(">=")); continue; }
             if (k.Op("!>")) { o.Add(P("<=")); continue; }
             if (k.K != 'w') { o.Add(k); continue; }

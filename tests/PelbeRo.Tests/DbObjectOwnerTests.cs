@@ -49,6 +49,11 @@ namespace PelbeRo.Tests
             var l_Table = DbObject.ExecuteSQLString("SELECT BackupNumber FROM Backups WHERE Backup_ID = '" + l_Id + "'", "Backups");
             Assert.Equal("Backups", l_Table.TableName);
             Assert.Equal(7, l_Table.Rows[0]["BackupNumber"]);
+
+            // AddTable finds a table of its name in any case and skips its SQL the second time.
+            string l_Name = "WeighbridgeTicket" + l_Id.Replace("-", "");
+            DbObject.AddTable(l_Name, "CREATE TABLE " + l_Name + " (Ticket_ID nvarchar(50) NOT NULL PRIMARY KEY)");
+            DbObject.AddTable(l_Name, "CREATE TABLE " + l_Name + " (Ticket_ID nvarchar(50) NOT NULL PRIMARY KEY)");
         }
 
         [Fact]

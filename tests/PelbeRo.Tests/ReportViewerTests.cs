@@ -116,12 +116,16 @@ namespace PelbeRo.Tests
         [Fact]
         public void AnimalOutstanding_TagListMode_ListsTheOpenAnimalsOfTheTags()
         {
-            InsertAnimal("1", m_Captured);
+            // 1 has a photo, 3 none.
+            var l_Photo = new System.IO.MemoryStream();
+            new System.Drawing.Bitmap(8, 8).Save(l_Photo, System.Drawing.Imaging.ImageFormat.Png);
+            InsertAnimal("1", m_Captured, ", AnimalImage", l_Photo.ToArray());
             InsertAnimal("2", m_Captured);
             InsertAnimal("3", new DateTime(2024, 6, 20));
             InsertAnimal("4", m_Captured);
             DbObject.ExecuteSQLStringNonSP("UPDATE Animal SET AnimalStatus = 'Sold' WHERE Animal_ID = '" + m_Id + "4'");
-            var l_Viewer = new AnimalOutstandingReportViewer("S" + m_Id, "L" + m_Id, true, DateTime.Now, DateTime.Now, "1");
+            // As wide as a maximised window (Xvfb has no window manager to maximise it), so that the grid paints its image column.
+            var l_Viewer = new AnimalOutstandingReportViewer("S" + m_Id, "L" + m_Id, true, DateTime.Now, DateTime.Now, "1") { Size = new System.Drawing.Size(1900, 400) };
             l_Viewer.HRValues = new ArrayList { "HR" + m_Id + ",3", "HR" + m_Id + ",1", "HR" + m_Id + ",4" };
 
             Assert.Equal("1,3", Numbers(Open(l_Viewer, "AnimalOutstandingCountDataSet_OutstandingCountDataTable")));
