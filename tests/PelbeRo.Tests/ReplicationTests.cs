@@ -107,6 +107,7 @@ namespace PelbeRo.Tests
         public void SaveDataFromCentral_InsertsAPackagesRows_AndUpdatesThemTheSecondTime()
         {
             InsertNewRows();
+            DbObject.ExecuteSQLStringNonSP("UPDATE Location SET City = 'Bethlehem' WHERE Location_ID = '" + SessionObject.defaultLocationID + "'");
             DataSet l_Package = UploadRepo.CreateReplicationFile(m_OwnerId);
             DeleteNewRows();
             var l_Sync = new SyncRepo();
@@ -114,6 +115,8 @@ namespace PelbeRo.Tests
             l_Sync.SaveDataFromCentral(l_Package, m_OwnerId);
 
             Assert.Equal("Test owner", Stored("Owner", "Owner_ID", m_OwnerId, "OwnerName"));
+            // The farm, already stored here, keeps the City of the package.
+            Assert.Equal("Bethlehem", Stored("Location", "Location_ID", SessionObject.defaultLocationID, "City"));
             Assert.Equal("HR" + m_Id + ",1", Stored("Animal", "Animal_ID", m_Id, "HRTagNumber"));
             Assert.Equal(m_Id, Stored("Birth", "Birth_ID", m_Id, "Dam_ID"));
             Assert.Equal(320m, Stored("Weighing", "Weighing_ID", m_Id, "Weight"));

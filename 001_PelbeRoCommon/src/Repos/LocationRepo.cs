@@ -370,6 +370,11 @@ namespace PelbeRo.Common.Repos
                 location.Address3 = (string)locationDataRow["Address3"];
             }
 
+            if (locationDataRow.Table.Columns.Contains("City"))
+            {
+                location.City = (string)locationDataRow["City"];
+            }
+
             if (locationDataRow.Table.Columns.Contains("AreaCode"))
             {
                 location.AreaCode = (string)locationDataRow["AreaCode"];
