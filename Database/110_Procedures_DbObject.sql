@@ -310,7 +310,7 @@ CREATE PROCEDURE dbo.GetAllSupplierDispatchLocations
     @Owner_ID nvarchar(50) = NULL
 AS
 BEGIN
-    SELECT * FROM Location WHERE Owner_ID = @Owner_ID AND (IsSupplier = 1 OR IsDispatch = 1) ORDER BY Description;
+    SELECT * FROM Location WHERE Owner_ID = @Owner_ID AND (IsSupplier = 1 OR IsDispatch = 1) AND (IsActive IS NULL OR IsActive = 1) ORDER BY Description;
 END
 GO
 
@@ -318,7 +318,7 @@ CREATE PROCEDURE dbo.GetAllSuppliersForOwner
     @Owner_ID nvarchar(50) = NULL
 AS
 BEGIN
-    SELECT * FROM Location WHERE Owner_ID = @Owner_ID AND IsSupplier = 1 ORDER BY Description;
+    SELECT * FROM Location WHERE Owner_ID = @Owner_ID AND IsSupplier = 1 AND (IsActive IS NULL OR IsActive = 1) ORDER BY Description;
 END
 GO
 
@@ -334,7 +334,7 @@ CREATE PROCEDURE dbo.GetAllDispatchDestinationsForOwner
     @Owner_ID nvarchar(50) = NULL
 AS
 BEGIN
-    SELECT * FROM Location WHERE Owner_ID = @Owner_ID AND IsDispatch = 1 ORDER BY Description;
+    SELECT * FROM Location WHERE Owner_ID = @Owner_ID AND IsDispatch = 1 AND (IsActive IS NULL OR IsActive = 1) ORDER BY Description;
 END
 GO
 

@@ -631,7 +631,7 @@ CREATE PROCEDURE dbo.GetAllBreedingLocations
     @Owner_ID nvarchar(50) = NULL
 AS
 BEGIN
-    SELECT Location_ID, Description FROM Location WHERE Owner_ID = @Owner_ID AND IsBreedingGroup = 1 ORDER BY Description;
+    SELECT Location_ID, Description FROM Location WHERE Owner_ID = @Owner_ID AND IsBreedingGroup = 1 AND (IsActive IS NULL OR IsActive = 1) ORDER BY Description;
 END
 GO
 

@@ -125,6 +125,14 @@ namespace PelbeRo.Tests
             Assert.Equal(new object[] { "", null, true, false, false },
                          new object[] { l_Destination.ParentLocation_ID, l_Destination.LicenceTypeID, l_Destination.IsDispatch, l_Destination.IsSupplier, l_Destination.IsActive });
             Assert.Equal(l_DestinationId, new AnimalRepo().GetAnimal(m_Id + "1").Paddock_ID);
+
+            // A deleted supplier, dispatch destination and breeding group are gone from DbObject's lists.
+            m_Repo.DeleteSupplier(m_Repo.SaveSupplier(new Location { Description = "Seller " + m_Id }));
+            string l_FarmId = m_Repo.SaveFarm(new Location { Description = "Farm " + m_Id });
+            m_Repo.DeleteBreedingGroup(m_Repo.SaveBreedingGroup(new Location { ParentLocation_ID = l_FarmId, Description = "Bulls " + m_Id }));
+            foreach (DataTable l_List in new[] { DbObject.GetAllSuppliersForOwner(m_OwnerId), DbObject.GetAllDispatchDestinationsForOwner(m_OwnerId),
+                                                 DbObject.GetAllSupplierDispatchLocations(m_OwnerId), DbObject.GetAllBreedingLocations(m_OwnerId) })
+                Assert.Empty(l_List.Rows);
         }
     }
 }
