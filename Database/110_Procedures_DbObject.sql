@@ -946,12 +946,12 @@ BEGIN
 END
 GO
 
--- The ADG of an animal's latest weighing (no row when it has none).
+-- The ADG of an animal's latest weighing that has one (no row when it has none).
 CREATE PROCEDURE dbo.GetLastADGForAnimal
     @Animal_ID nvarchar(50) = NULL
 AS
 BEGIN
-    SELECT TOP 1 ADG FROM Weighing WHERE Animal_ID = @Animal_ID ORDER BY WeighingDate DESC, UpdateDate DESC;
+    SELECT TOP 1 ADG FROM Weighing WHERE Animal_ID = @Animal_ID AND ADG IS NOT NULL ORDER BY WeighingDate DESC, UpdateDate DESC;
 END
 GO
 

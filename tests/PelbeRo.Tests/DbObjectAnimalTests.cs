@@ -106,6 +106,10 @@ namespace PelbeRo.Tests
             // Weights already equal to the latest weighing are left alone.
             DbObject.GetAllWeightDifferences(m_OwnerId);
             Assert.Equal(1, DbObject.GetTransactionLogByID(l_AnimalId).Rows.Count);
+
+            // A famacha reading is a weighing row without an ADG: the last ADG stays that of the last weight.
+            Assert.Equal(1, DbObject.InsertFamacha(l_AnimalId, "3", new DateTime(2024, 3, 1)));
+            Assert.Equal(1.05m, decimal.Parse(DbObject.GetLastADGForAnimal(l_AnimalId)));
         }
 
         [Fact]
