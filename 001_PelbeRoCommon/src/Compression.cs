@@ -24,7 +24,7 @@ namespace PelbeRo.Common
             byte[] mybyte;
             MemoryStream _memorystream = new MemoryStream();
             image.Save(_memorystream, System.Drawing.Imaging.ImageFormat.Jpeg);
-            mybyte = _memorystream.GetBuffer();
+            mybyte = _memorystream.ToArray();
             _memorystream.Close();
             return mybyte;
         }
@@ -92,7 +92,12 @@ namespace PelbeRo.Common
                 sourceFile = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read);
                 decompressionStream = new GZipStream(sourceFile, CompressionMode.Decompress);
                 byte[] sourceBytes = new byte[size];
-                decompressionStream.Read(sourceBytes, 0, size);
+                // One Read may return less than asked for, so it is repeated until all counted bytes are in.
+                int offset = 0;
+                while (offset < size && (n = decompressionStream.Read(sourceBytes, offset, size - offset)) > 0)
+                {
+                    offset += n;
+                }
                 decompressionStream.Close();
 
                 FileStream decompressedFile = new FileStream(filename.Replace(".gz", ""), FileMode.Create);
@@ -117,7 +122,7 @@ namespace PelbeRo.Common
                 compressionStream = new GZipStream(memoryStream, CompressionMode.Compress, true);
                 compressionStream.Write(buffer, 0, buffer.Length);
                 compressionStream.Close();
-                return memoryStream.GetBuffer();
+                return memoryStream.ToArray();
             }
             finally
             {
@@ -148,7 +153,12 @@ namespace PelbeRo.Common
 
                 decompressionStream = new GZipStream(unCompressStream, CompressionMode.Decompress);
                 byte[] outBytes = new byte[size];
-                decompressionStream.Read(outBytes, 0, size);
+                // One Read may return less than asked for, so it is repeated until all counted bytes are in.
+                int offset = 0;
+                while (offset < size && (n = decompressionStream.Read(outBytes, offset, size - offset)) > 0)
+                {
+                    offset += n;
+                }
                 decompressionStream.Close();
 
                 return outBytes;

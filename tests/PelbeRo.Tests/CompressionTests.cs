@@ -16,11 +16,17 @@ namespace PelbeRo.Tests
             var l_Package = new DataSet();
             l_Package.Tables.Add("Animal").Columns.Add("Animal_ID");
             l_Package.Tables[0].Rows.Add("A1");
+            // Many rows, so that the packed data fills only part of the stream's buffer.
+            for (int l_I = 2; l_I <= 2000; l_I++)
+                l_Package.Tables[0].Rows.Add("A" + l_I);
 
-            byte[] l_Packed = Compression.CompressBytes(Compression.ObjectToByteArray(l_Package));
+            byte[] l_Bytes = Compression.ObjectToByteArray(l_Package);
+            byte[] l_Packed = Compression.CompressBytes(l_Bytes);
             var l_Back = (DataSet)Compression.ByteArrayToObject(Compression.DecompressBytes(l_Packed));
 
             Assert.Equal("A1", l_Back.Tables["Animal"].Rows[0]["Animal_ID"]);
+            // The gzip data ends with the unpacked length, with nothing after it.
+            Assert.Equal(l_Bytes.Length, BitConverter.ToInt32(l_Packed, l_Packed.Length - 4));
             Assert.Null(Compression.ObjectToByteArray(null));
         }
 
