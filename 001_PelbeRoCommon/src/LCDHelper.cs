@@ -58,16 +58,16 @@ namespace PelbeRo.Common
             string sanitizedString = rawString;
             string allowedChars = "1234567890,.";
             string result = "";
-            // Only text from the first "Gross Wt" onward is kept, so digits in earlier rows are
-            // dropped. Without the label the whole string is filtered.
+            // Only the row of the first "Gross Wt" is kept, so digits in earlier and later rows
+            // are dropped. Without the label the whole string is filtered.
             if (rawString.IndexOf("Gross Wt") > -1)
             {
-                sanitizedString = rawString.Substring(rawString.IndexOf("Gross Wt"));
+                sanitizedString = rawString.Substring(rawString.IndexOf("Gross Wt")).Split('\r', '\n')[0];
             }
             foreach (char c in sanitizedString)
             {
-                // Digits, commas and points from all remaining rows are joined, e.g. "Gross Wt
-                // 1,250.5 kg\nNet 900" gives "1,250.5900".
+                // Digits, commas and points are joined, e.g. "Gross Wt 1,250.5 kg\nNet 900" gives
+                // "1,250.5".
                 if (allowedChars.IndexOf(c) > -1)
                 {
                     result += c.ToString();
@@ -95,10 +95,10 @@ namespace PelbeRo.Common
         public static bool IsInteger(string value)
         {
             // The value is escaped and searched for inside the allowed set, so this matches any
-            // substring of it, e.g. "3", "45" or "bdk", but not "31"; an empty string always
+            // substring of it, e.g. "3", "45" or "bdk", but not "31"; an empty string never
             // matches.
             Regex regex = new Regex(Regex.Escape(value));
-            return regex.Match("0123456789bdk").Success;
+            return value.Length > 0 && regex.Match("0123456789bdk").Success;
         }
         
         /// <summary>
@@ -123,8 +123,7 @@ namespace PelbeRo.Common
         /// <param name="numberToDisplay"></param>
         public static void SetPictureBox(PictureBox pb, string numberToDisplay)
         {
-            // Only the first character is shown, so callers pass one character per picture box. An
-            // empty string passes IsInteger and then throws on the index.
+            // Only the first character is shown, so callers pass one character per picture box.
             if (LCDHelper.IsInteger(numberToDisplay))
             {
                 pb.Image = (Image)LCDHelper.Bitmaps[numberToDisplay[0]];

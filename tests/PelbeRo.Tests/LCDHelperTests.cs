@@ -9,7 +9,7 @@ namespace PelbeRo.Tests
     public class LCDHelperTests
     {
         [Theory]
-        [InlineData("Gross Wt 1,250.5 kg\nNet 900", "1,250.5900")]
+        [InlineData("Gross Wt 1,250.5 kg\nNet 900", "1,250.5")]
         [InlineData("Tare 3.0\r\nGross Wt  7.5 kg", "7.5")]
         [InlineData("ST 12.5kg", "12.5")]
         public void CleanupRawString_KeepsNumbersFromGrossWt(string p_Raw, string p_Expected)
