@@ -67,6 +67,16 @@ namespace PelbeRo.Tests
             l_Row["AnimalStatus"] = "Sold";
             m_Repo.ImportAnimal(l_Row);
             Assert.Equal("Sold", m_Repo.GetAnimal(m_Id).AnimalStatus);
+
+            // A partial table without the animal type column, imported new and then again.
+            var l_Partial = new DataTable("animal");
+            l_Partial.Columns.Add("Animal_ID");
+            l_Partial.Columns.Add("AnimalStatus");
+            DataRow l_PartialRow = l_Partial.Rows.Add("P" + m_Id, "Open");
+            m_Repo.ImportAnimal(l_PartialRow);
+            l_PartialRow["AnimalStatus"] = "Sold";
+            m_Repo.ImportAnimal(l_PartialRow);
+            Assert.Equal("Sold", m_Repo.GetAnimal("P" + m_Id).AnimalStatus);
         }
 
         [Fact]

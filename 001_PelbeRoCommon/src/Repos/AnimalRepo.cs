@@ -70,17 +70,16 @@ namespace PelbeRo.Common.Repos
                 if (c.Animals.FirstOrDefault(a => a.Animal_ID 
                     == animal.Animal_ID) != null)
                 {
-                    // Runs in a separate context, so an AnimalType is required on the converted
-                    // animal; a row without an AnimalType_ID column leaves it null, and the lookup
-                    // inside UpdateAnimal throws NullReferenceException.
+                    // Runs in a separate context; a row without an AnimalType_ID column leaves the
+                    // type null, and UpdateAnimal then clears the stored type.
                     UpdateAnimal(animal);                    
                 }
                 else
                 {
                     // Replaces the stub AnimalType built by the converter with the tracked entity.
-                    // This stops AddToAnimals from inserting the stub as a new type. If the ID is
-                    // not found, the animal is added with no type.
-                    AnimalType animalType = c.AnimalTypes.FirstOrDefault(
+                    // This stops AddToAnimals from inserting the stub as a new type. If the row has
+                    // no type or the ID is not found, the animal is added with no type.
+                    AnimalType animalType = animal.AnimalType == null ? null : c.AnimalTypes.FirstOrDefault(
                         a => a.AnimalType_ID == animal.AnimalType.AnimalType_ID);
                     animal.AnimalType = animalType;
                     c.AddToAnimals(animal);
@@ -484,9 +483,8 @@ namespace PelbeRo.Common.Repos
                 }
                 a.CapturedDateTime = animal.CapturedDateTime;
                 a.Owner_ID = animal.Owner_ID;
-                // Throws NullReferenceException when animal.AnimalType is null; an unknown type ID
-                // clears the type instead of failing.
-                AnimalType animalType = c.AnimalTypes.FirstOrDefault(t => t.AnimalType_ID == animal.AnimalType.AnimalType_ID);                    
+                // A null animal.AnimalType or an unknown type ID clears the type instead of failing.
+                AnimalType animalType = animal.AnimalType == null ? null : c.AnimalTypes.FirstOrDefault(t => t.AnimalType_ID == animal.AnimalType.AnimalType_ID);                    
                 a.AnimalType = animalType;
                 a.Classification = animal.Classification;
                 a.AnimalStatus = animal.AnimalStatus;
