@@ -110,6 +110,8 @@ namespace PelbeRo.Tests
             DbObject.ExecuteSQLStringNonSP("UPDATE Location SET City = 'Bethlehem' WHERE Location_ID = '" + SessionObject.defaultLocationID + "'");
             DataSet l_Package = UploadRepo.CreateReplicationFile(m_OwnerId);
             DeleteNewRows();
+            // A disease test recorded without its date.
+            l_Package.Tables["AnimalDiseaseHistory"].Rows[0]["TestDate"] = DBNull.Value;
             var l_Sync = new SyncRepo();
 
             l_Sync.SaveDataFromCentral(l_Package, m_OwnerId);
@@ -122,6 +124,7 @@ namespace PelbeRo.Tests
             Assert.Equal(320m, Stored("Weighing", "Weighing_ID", m_Id, "Weight"));
             Assert.Equal("Ivomec", Stored("AnimalTreatment", "Treatment_ID", m_Id, "Medicine"));
             Assert.Equal("REF1", Stored("DispatchHistory", "DispatchHistory_ID", m_Id, "ReferenceNo"));
+            Assert.Equal("Negative", Stored("AnimalDiseaseHistory", "AnimalDisease_ID", m_Id, "TestResult"));
 
             l_Package.Tables["Owner"].Rows[0]["OwnerName"] = "Renamed owner";
             l_Package.Tables["Animal"].Rows[0]["Classification"] = "Heifer";
@@ -257,11 +260,15 @@ namespace PelbeRo.Tests
             l_Package.Tables.Add(l_Owners);
 
             new SyncRepo().SaveDataFromCentral(l_Package, m_OwnerId);
+            Assert.Equal("0x01AB00FF", Stored("Owner", "Owner_ID", m_Id, "OwnerName"));
+            Assert.Equal(DBNull.Value, Stored("Owner", "Owner_ID", m_Id, "Password"));
+            // Stored again, the insert fails on the key and the update keeps the binary fields as the same hex text.
+            l_Owner["OwnerName"] = new byte[] { 0x02, 0xCD };
+            new SyncRepo().SaveDataFromCentral(l_Package, m_OwnerId);
 
             Assert.Equal(new DateTime(2024, 6, 7, 8, 9, 10), Stored("EarTags", "EarTag_ID", m_Id, "CapturedDate"));
             Assert.Equal(DBNull.Value, Stored("EarTags", "EarTag_ID", "X" + m_Id, "CapturedDate"));
-            Assert.Equal("0x01AB00FF", Stored("Owner", "Owner_ID", m_Id, "OwnerName"));
-            Assert.Equal(DBNull.Value, Stored("Owner", "Owner_ID", m_Id, "Password"));
+            Assert.Equal("0x02CD", Stored("Owner", "Owner_ID", m_Id, "OwnerName"));
         }
     }
 }

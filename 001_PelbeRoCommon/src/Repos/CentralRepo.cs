@@ -306,6 +306,16 @@ namespace PelbeRo.Common.Repos
         }
         #endregion
 
+        /// <summary>
+        /// A byte[] value as its '0x' hex text, the form InsertOwnerForNewReplication stores;
+        /// any other value as its text.
+        /// </summary>
+        private static string ToReplicationText(object p_Value)
+        {
+            byte[] bytes = p_Value as byte[];
+            return bytes == null ? p_Value.ToString() : "0x" + BitConverter.ToString(bytes).Replace("-", "");
+        }
+
         // Update Owner for Central Repository
         #region UpdateOwnerForReplication(DataRow p_DR)
         public static int UpdateOwnerForReplication(DataRow p_DR)
@@ -315,9 +325,10 @@ namespace PelbeRo.Common.Repos
             SqlCommand command = new SqlCommand();
             command.CommandType = CommandType.StoredProcedure;
             command.Connection = DbObject.sqlConnection;
-            // Only the "0x" prefix selects the binary procedure here. Every value, OwnerName
-            // included, is still sent as a string.
-            if (p_DR["OwnerName"].ToString().Trim().StartsWith("0x"))
+            // A byte[] column yields "System.Byte[]" from ToString, and a hex literal starts with
+            // "0x". Either form selects the binary procedure; every value is still sent as a
+            // string, a byte[] as the '0x' hex text that the insert stores for it.
+            if (p_DR["OwnerName"].ToString().Trim().StartsWith("0x") || p_DR["OwnerName"].ToString().Trim().Equals("System.Byte[]"))
             {
                 command.CommandText = "UpdateOwnerForNewReplication";
             }
@@ -327,26 +338,26 @@ namespace PelbeRo.Common.Repos
             }
             command.Parameters.Add(new SqlParameter("@Owner_ID", p_DR["Owner_ID"].ToString()));
             command.Parameters.Add(new SqlParameter("@OwnerType", p_DR["OwnerType"].ToString()));
-            command.Parameters.Add(new SqlParameter("@OwnerName", p_DR["OwnerName"].ToString()));
+            command.Parameters.Add(new SqlParameter("@OwnerName", ToReplicationText(p_DR["OwnerName"])));
             command.Parameters.Add(new SqlParameter("@ContactPerson", p_DR["ContactPerson"].ToString()));
-            command.Parameters.Add(new SqlParameter("@IDNumber", p_DR["IDNumber"].ToString()));
+            command.Parameters.Add(new SqlParameter("@IDNumber", ToReplicationText(p_DR["IDNumber"])));
             command.Parameters.Add(new SqlParameter("@WorkPhone", p_DR["WorkPhone"].ToString()));
             command.Parameters.Add(new SqlParameter("@HomePhone", p_DR["HomePhone"].ToString()));
             command.Parameters.Add(new SqlParameter("@FaxNumber", p_DR["FaxNumber"].ToString()));
             command.Parameters.Add(new SqlParameter("@MobilePhone", p_DR["MobilePhone"].ToString()));
-            command.Parameters.Add(new SqlParameter("@EmailAddress", p_DR["EmailAddress"].ToString()));
+            command.Parameters.Add(new SqlParameter("@EmailAddress", ToReplicationText(p_DR["EmailAddress"])));
             command.Parameters.Add(new SqlParameter("@CompanyRegNo", p_DR["CompanyRegNo"].ToString()));
             command.Parameters.Add(new SqlParameter("@VatNumber", p_DR["VatNumber"].ToString()));
-            command.Parameters.Add(new SqlParameter("@Address1", p_DR["Address1"].ToString()));
-            command.Parameters.Add(new SqlParameter("@Address2", p_DR["Address2"].ToString()));
-            command.Parameters.Add(new SqlParameter("@Address3", p_DR["Address3"].ToString()));
+            command.Parameters.Add(new SqlParameter("@Address1", ToReplicationText(p_DR["Address1"])));
+            command.Parameters.Add(new SqlParameter("@Address2", ToReplicationText(p_DR["Address2"])));
+            command.Parameters.Add(new SqlParameter("@Address3", ToReplicationText(p_DR["Address3"])));
             command.Parameters.Add(new SqlParameter("@City", p_DR["City"].ToString()));
             command.Parameters.Add(new SqlParameter("@AreaCode", p_DR["AreaCode"].ToString()));
             command.Parameters.Add(new SqlParameter("@Country", p_DR["Country"].ToString()));
             command.Parameters.Add(new SqlParameter("@Province", p_DR["Province"].ToString()));
             command.Parameters.Add(new SqlParameter("@VetDistrict", p_DR["VetDistrict"].ToString()));
-            command.Parameters.Add(new SqlParameter("@Username", p_DR["Username"].ToString()));
-            command.Parameters.Add(new SqlParameter("@Password", p_DR["Password"].ToString()));
+            command.Parameters.Add(new SqlParameter("@Username", ToReplicationText(p_DR["Username"])));
+            command.Parameters.Add(new SqlParameter("@Password", ToReplicationText(p_DR["Password"])));
             command.Parameters.Add(new SqlParameter("@IPAddress", p_DR["IPAddress"].ToString()));
             // New Columns used fot the online backup
             if (p_DR.Table.Columns.Contains("RegisteredOnline") && p_DR["RegisteredOnline"] != null && !(p_DR["RegisteredOnline"].ToString().Trim().Equals(string.Empty)))
@@ -1137,9 +1148,10 @@ namespace PelbeRo.Common.Repos
             command.Connection = DbObject.sqlConnection;
             command.CommandText = "InsertAnimalDiseaseHistoryForReplication";
 
-            // The duplicate check parses TestDate unconditionally, so TestDate must hold a valid
-            // date even though the insert below treats it as optional.
-            if (!CheckAnimalDiseaseHistoryExists(p_DR["Animal_ID"].ToString(), DateTime.Parse(p_DR["TestDate"].ToString()), p_DR["TestResult"].ToString()
+            // A record without a TestDate, which the insert below treats as optional, skips the
+            // duplicate check: it matches on the date, so it could not find such a record.
+            if (p_DR["TestDate"].ToString().Trim().Equals(string.Empty) ||
+                !CheckAnimalDiseaseHistoryExists(p_DR["Animal_ID"].ToString(), DateTime.Parse(p_DR["TestDate"].ToString()), p_DR["TestResult"].ToString()
                                                                                 , p_DR["DiseaseTestDescription"].ToString(), p_DR["TestReportReferenceNo"].ToString(), p_DR["TestLaboratory"].ToString()))
             {
                 command.Parameters.Add(new SqlParameter("@AnimalDisease_ID", p_DR["AnimalDisease_ID"].ToString()));
