@@ -61,11 +61,12 @@ namespace PelbeRo.Tests
         public void SaveSupplier_FromADataRow_IsFoundByName()
         {
             var l_Table = new DataTable("Supplier");
-            foreach (string l_Column in new[] { "ParentLocation_ID", "LicenceTypeID", "Description", "PhoneWork" })
+            foreach (string l_Column in new[] { "ParentLocation_ID", "LicenceTypeID", "Description", "PhoneWork", "Fax" })
                 l_Table.Columns.Add(l_Column);
             l_Table.Columns.Add("IsSupplier", typeof(bool));
             l_Table.Columns.Add("IsBreedingGroup", typeof(bool));
-            DataRow l_Row = l_Table.Rows.Add("somewhere", "x", "Supplier " + m_Id, "011 555 1234", false, true);
+            // No fax number: the cell holds DBNull.
+            DataRow l_Row = l_Table.Rows.Add("somewhere", "x", "Supplier " + m_Id, "011 555 1234", DBNull.Value, false, true);
 
             string l_SupplierId = m_Repo.SaveSupplier(l_Row);
 

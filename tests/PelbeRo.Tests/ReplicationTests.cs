@@ -107,7 +107,7 @@ namespace PelbeRo.Tests
         public void SaveDataFromCentral_InsertsAPackagesRows_AndUpdatesThemTheSecondTime()
         {
             InsertNewRows();
-            DbObject.ExecuteSQLStringNonSP("UPDATE Location SET City = 'Bethlehem' WHERE Location_ID = '" + SessionObject.defaultLocationID + "'");
+            DbObject.ExecuteSQLStringNonSP("UPDATE Location SET City = 'Bethlehem', Address1_CRP = 'PO Box 1' WHERE Location_ID = '" + SessionObject.defaultLocationID + "'");
             DataSet l_Package = UploadRepo.CreateReplicationFile(m_OwnerId);
             DeleteNewRows();
             // A disease test recorded without its date.
@@ -117,8 +117,9 @@ namespace PelbeRo.Tests
             l_Sync.SaveDataFromCentral(l_Package, m_OwnerId);
 
             Assert.Equal("Test owner", Stored("Owner", "Owner_ID", m_OwnerId, "OwnerName"));
-            // The farm, already stored here, keeps the City of the package.
+            // The farm, already stored here, keeps the City and the CRP address of the package.
             Assert.Equal("Bethlehem", Stored("Location", "Location_ID", SessionObject.defaultLocationID, "City"));
+            Assert.Equal("PO Box 1", Stored("Location", "Location_ID", SessionObject.defaultLocationID, "Address1_CRP"));
             Assert.Equal("HR" + m_Id + ",1", Stored("Animal", "Animal_ID", m_Id, "HRTagNumber"));
             Assert.Equal(m_Id, Stored("Birth", "Birth_ID", m_Id, "Dam_ID"));
             Assert.Equal(320m, Stored("Weighing", "Weighing_ID", m_Id, "Weight"));

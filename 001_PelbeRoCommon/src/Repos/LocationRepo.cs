@@ -323,9 +323,9 @@ namespace PelbeRo.Common.Repos
 
             if (locationDataRow.Table.Columns.Contains("Location_ID"))
             {
-                // Plain casts throw InvalidCastException when the cell holds DBNull. Columns read
-                // this way must hold strings or be absent.
-                location.Location_ID = (string)locationDataRow["Location_ID"];
+                // Read with 'as', like every text column here, so a DBNull cell becomes null and the
+                // row is saved as a new location.
+                location.Location_ID = locationDataRow["Location_ID"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("ParentLocation_ID"))
@@ -337,7 +337,7 @@ namespace PelbeRo.Common.Repos
 
             if (locationDataRow.Table.Columns.Contains("Owner_ID"))
             {
-                location.Owner_ID = (string)locationDataRow["Owner_ID"];
+                location.Owner_ID = locationDataRow["Owner_ID"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("LicenceTypeID"))
@@ -347,97 +347,97 @@ namespace PelbeRo.Common.Repos
 
             if (locationDataRow.Table.Columns.Contains("Description"))
             {
-                location.Description = (string)locationDataRow["Description"];
+                location.Description = locationDataRow["Description"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("Registration"))
             {
-                location.Registration = (string)locationDataRow["Registration"];
+                location.Registration = locationDataRow["Registration"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("Address1"))
             {
-                location.Address1 = (string)locationDataRow["Address1"];
+                location.Address1 = locationDataRow["Address1"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("Address2"))
             {
-                location.Address2 = (string)locationDataRow["Address2"];
+                location.Address2 = locationDataRow["Address2"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("Address3"))
             {
-                location.Address3 = (string)locationDataRow["Address3"];
+                location.Address3 = locationDataRow["Address3"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("City"))
             {
-                location.City = (string)locationDataRow["City"];
+                location.City = locationDataRow["City"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("AreaCode"))
             {
-                location.AreaCode = (string)locationDataRow["AreaCode"];
+                location.AreaCode = locationDataRow["AreaCode"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("Country"))
             {
-                location.Country = (string)locationDataRow["Country"];
+                location.Country = locationDataRow["Country"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("Province"))
             {
-                location.Province = (string)locationDataRow["Province"];
+                location.Province = locationDataRow["Province"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("VetDistrict"))
             {
-                location.VetDistrict = (string)locationDataRow["VetDistrict"];
+                location.VetDistrict = locationDataRow["VetDistrict"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("Latitude"))
             {
-                location.Latitude = (string)locationDataRow["Latitude"];
+                location.Latitude = locationDataRow["Latitude"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("Longitude"))
             {
-                location.Longitude = (string)locationDataRow["Longitude"];
+                location.Longitude = locationDataRow["Longitude"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("SupplierType"))
             {
-                location.SupplierType = (string)locationDataRow["SupplierType"];
+                location.SupplierType = locationDataRow["SupplierType"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("IDNo"))
             {
-                location.IDNo = (string)locationDataRow["IDNo"];
+                location.IDNo = locationDataRow["IDNo"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("PhoneWork"))
             {
-                location.PhoneWork = (string)locationDataRow["PhoneWork"];
+                location.PhoneWork = locationDataRow["PhoneWork"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("Fax"))
             {
-                location.Fax = (string)locationDataRow["Fax"];
+                location.Fax = locationDataRow["Fax"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("PhoneHome"))
             {
-                location.PhoneHome = (string)locationDataRow["PhoneHome"];
+                location.PhoneHome = locationDataRow["PhoneHome"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("PhoneMobile"))
             {
-                location.PhoneMobile = (string)locationDataRow["PhoneMobile"];
+                location.PhoneMobile = locationDataRow["PhoneMobile"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("Email"))
             {
-                location.Email = (string)locationDataRow["Email"];
+                location.Email = locationDataRow["Email"] as string;
             }
 
             // Nullable columns are skipped on DBNull, which leaves the property null so
@@ -454,7 +454,7 @@ namespace PelbeRo.Common.Repos
 
             if (locationDataRow.Table.Columns.Contains("DispatchLocation_ID"))
             {
-                location.DispatchLocation_ID = (string)locationDataRow["DispatchLocation_ID"];
+                location.DispatchLocation_ID = locationDataRow["DispatchLocation_ID"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("IsBreedingGroup") && locationDataRow["IsBreedingGroup"] != DBNull.Value)
@@ -469,27 +469,52 @@ namespace PelbeRo.Common.Repos
 
             if (locationDataRow.Table.Columns.Contains("CustomerNumber"))
             {
-                location.CustomerNumber = (string)locationDataRow["CustomerNumber"];
+                location.CustomerNumber = locationDataRow["CustomerNumber"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("PastelNumber"))
             {
-                location.PastelNumber = (string)locationDataRow["PastelNumber"];
+                location.PastelNumber = locationDataRow["PastelNumber"] as string;
+            }
+
+            if (locationDataRow.Table.Columns.Contains("IDNo_CRP"))
+            {
+                location.IDNo_CRP = locationDataRow["IDNo_CRP"] as string;
+            }
+
+            if (locationDataRow.Table.Columns.Contains("Email_CRP"))
+            {
+                location.Email_CRP = locationDataRow["Email_CRP"] as string;
+            }
+
+            if (locationDataRow.Table.Columns.Contains("Address1_CRP"))
+            {
+                location.Address1_CRP = locationDataRow["Address1_CRP"] as string;
+            }
+
+            if (locationDataRow.Table.Columns.Contains("Address2_CRP"))
+            {
+                location.Address2_CRP = locationDataRow["Address2_CRP"] as string;
+            }
+
+            if (locationDataRow.Table.Columns.Contains("Address3_CRP"))
+            {
+                location.Address3_CRP = locationDataRow["Address3_CRP"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("AnimalGroup_ID"))
             {
-                location.AnimalGroup_ID = (string)locationDataRow["AnimalGroup_ID"];
+                location.AnimalGroup_ID = locationDataRow["AnimalGroup_ID"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("VATNumber"))
             {
-                location.VATNumber = (string)locationDataRow["VATNumber"];
+                location.VATNumber = locationDataRow["VATNumber"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("FarmCode"))
             {
-                location.FarmCode = (string)locationDataRow["FarmCode"];
+                location.FarmCode = locationDataRow["FarmCode"] as string;
             }
 
             if (locationDataRow.Table.Columns.Contains("IsActive") && locationDataRow["IsActive"] != DBNull.Value)
