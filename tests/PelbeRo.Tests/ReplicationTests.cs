@@ -87,9 +87,11 @@ namespace PelbeRo.Tests
             Assert.Equal(new object[] { m_Id }, Ids(l_Package, "AnimalTreatment", "Treatment_ID"));
             Assert.Equal(new object[] { m_Id }, Ids(l_Package, "AnimalDiseaseHistory", "AnimalDisease_ID"));
 
+            // An animal added after the package was built.
+            TestDatabase.Insert("Animal", "Animal_ID, Owner_ID, AnimalType_ID, AnimalStatus", "N" + m_Id, m_OwnerId, m_Id, "Open");
             UploadRepo.MarkOwnersAsSynchronised();
             UploadRepo.MarkLocationsAsSynchronised();
-            UploadRepo.MarkAnimalsAsSynchronised();
+            UploadRepo.MarkAnimalsAsSynchronised(l_Package.Tables["Animal"]);
             UploadRepo.MarkBirthsAsSynchronised(l_Package.Tables["Birth"]);
             UploadRepo.MarkWeighingsAsSynchronised(l_Package.Tables["Weighing"]);
             UploadRepo.MarkAnimalTreatmentsAsSynchronised(l_Package.Tables["AnimalTreatment"]);
@@ -98,7 +100,8 @@ namespace PelbeRo.Tests
             UploadRepo.MarkAnimalDiseaseHistoriesAsSynchronised(l_Package.Tables["AnimalDiseaseHistory"]);
 
             DataSet l_Next = UploadRepo.CreateReplicationFile(m_OwnerId);
-            foreach (var l_Table in new[] { "Owner", "Location", "Animal", "Birth", "Weighing", "AnimalTreatment", "DispatchHistory", "DispatchHistoryMessage",
+            Assert.Equal(new object[] { "N" + m_Id }, Ids(l_Next, "Animal", "Animal_ID"));
+            foreach (var l_Table in new[] { "Owner", "Location", "Birth", "Weighing", "AnimalTreatment", "DispatchHistory", "DispatchHistoryMessage",
                                             "AnimalDiseaseHistory" })
                 Assert.Empty(l_Next.Tables[l_Table].Rows);
         }

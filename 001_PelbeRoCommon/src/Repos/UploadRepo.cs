@@ -247,13 +247,15 @@ namespace PelbeRo.Common.Repos
         }
 
         /// <summary>
-        /// Flags every unflagged animal of the session owner, whether or not it was in the package.
+        /// Flags the session owner's unflagged animals that are in the uploaded table; one added or
+        /// changed since the package was built stays unflagged for the next package.
         /// </summary>
-        public static void MarkAnimalsAsSynchronised()
+        public static void MarkAnimalsAsSynchronised(DataTable dataTable)
         {
+            var animalIDs = dataTable.Rows.Cast<DataRow>().Select(r => (string)r["Animal_ID"]).ToList();
             using (var db = new PelbeRoContext())
             {
-                var animals = db.Animals.Where(a => a.Owner_ID == SessionObject.OwnerID && (a.Replicated == null || a.Replicated == 0));
+                var animals = db.Animals.Where(a => animalIDs.Contains(a.Animal_ID) && a.Owner_ID == SessionObject.OwnerID && (a.Replicated == null || a.Replicated == 0));
                 foreach (var animal in animals)
                 {
                     animal.Replicated = 1;
