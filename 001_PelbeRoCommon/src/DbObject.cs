@@ -89,7 +89,7 @@ namespace PelbeRo.Common
             {
                 result = command.ExecuteNonQuery();
             }
-            if (result == 0)
+            if (result > 0)
             {
                 ret = true;
             }
@@ -1714,19 +1714,19 @@ namespace PelbeRo.Common
             decimal firstWeight = 0;
             decimal firstWeaningWeight = 0;
 
-            if (dt.Rows[0]["LastWeight"] != null)
+            if (dt.Rows[0]["LastWeight"] != DBNull.Value)
             {
                 lastWeight = decimal.Parse(dt.Rows[0]["LastWeight"].ToString());
             }
-            if (dt.Rows[0]["LastWeaningWeight"] != null)
+            if (dt.Rows[0]["LastWeaningWeight"] != DBNull.Value)
             {
                 lastWeaningWeight = decimal.Parse(dt.Rows[0]["LastWeaningWeight"].ToString());
             }
-            if (dt.Rows[0]["FirstWeight"] != null)
+            if (dt.Rows[0]["FirstWeight"] != DBNull.Value)
             {
                 firstWeight = decimal.Parse(dt.Rows[0]["FirstWeight"].ToString());
             }
-            if (dt.Rows[0]["FirstWeaningWeight"] != null)
+            if (dt.Rows[0]["FirstWeaningWeight"] != DBNull.Value)
             {
                 firstWeaningWeight = decimal.Parse(dt.Rows[0]["FirstWeaningWeight"].ToString());
             }
@@ -2577,11 +2577,17 @@ namespace PelbeRo.Common
                     pregancyCount = decimal.Parse(dt.Rows[i]["PregnancyCount"].ToString());
                     birthingCount = decimal.Parse(dt.Rows[i]["BirthCount"].ToString());
 
-                    // A breeding count of zero skips the division, which would otherwise throw.
+                    // A breeding count of zero skips the division, which would otherwise throw, and
+                    // stores zero percentages.
                     if (breedingCount != decimal.Zero)
                     {
                         pregancyPerc = decimal.Round(decimal.Divide(decimal.Multiply(pregancyCount, 100), breedingCount), 2);
                         birthPerc = decimal.Round(decimal.Divide(decimal.Multiply(birthingCount, 100), breedingCount), 2);
+                    }
+                    else
+                    {
+                        pregancyPerc = 0;
+                        birthPerc = 0;
                     }
 
                     UpdatePregnancyAndBirthPercentages(dt.Rows[i]["Animal_ID"].ToString(), pregancyPerc, birthPerc);
