@@ -473,10 +473,9 @@ namespace PelbeRo.Common.Repos
                                     ownerID = serverDataSet.Tables[@"Owner"].Rows[0][@"Owner_ID"].ToString();
                                 }
                                 // A later matching line overwrites an earlier one, so the last
-                                // line in the file that starts with the owner ID decides
-                                // backupNumber. Each line is expected as "ownerID:number"; a
-                                // matching line with no colon makes the [1] index throw.
-                                if (allBackupNumbers.StartsWith(ownerID))
+                                // line in the file that starts with the owner ID and a colon
+                                // decides backupNumber. Each line is expected as "ownerID:number".
+                                if (allBackupNumbers.StartsWith(ownerID + ":"))
                                 {
                                     backupNumber = (allBackupNumbers.Split(':'))[1].Trim();
 
