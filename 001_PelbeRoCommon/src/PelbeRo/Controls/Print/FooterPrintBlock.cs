@@ -32,8 +32,9 @@ namespace PelbeRo.Controls.Print
               codes[CodeEnum.TOTALPAGES]);
 
             g.DrawString(footer, font,
-              new SolidBrush(Color.Black), Rectangle,
+              Brushes.Black, Rectangle,
               footFormat);
+            footFormat.Dispose();
         }
     }
 }

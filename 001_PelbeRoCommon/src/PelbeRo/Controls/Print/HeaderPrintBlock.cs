@@ -21,13 +21,16 @@ namespace PelbeRo.Controls.Print
         public override void Draw(Graphics g, Dictionary<CodeEnum, string> codes)
         {
             GraphicsUnit units = GraphicsUnit.Pixel;
-            RectangleF rectangle = Resources.SplashScreenSmall.GetBounds(ref units);
+            // The resource getter returns a new bitmap on each access, so one is taken and disposed.
+            Image logo = Resources.SplashScreenSmall;
+            RectangleF rectangle = logo.GetBounds(ref units);
 
             // The scale keeps the logo's aspect ratio, e.g. a 300x150 image becomes 150 wide at 75
             // high.
             float imgScale = imgHeight/rectangle.Height;
 
-            g.DrawImage(Resources.SplashScreenSmall, new RectangleF(Rectangle.X, Rectangle.Y, rectangle.Width*imgScale, imgHeight));
+            g.DrawImage(logo, new RectangleF(Rectangle.X, Rectangle.Y, rectangle.Width*imgScale, imgHeight));
+            logo.Dispose();
         }
     }
 }
