@@ -57,9 +57,9 @@ namespace PelbeRo.Reporting
             }
             else
             {
-                // The end time of 23:59:59 today makes rows from the whole current day fall inside
-                // the range.
-                NewAnimalTableAdapter.Fill(this.NewAnimalDataSet.GetNewAnimalReport, new DateTime(DateTime.Now.Year, 1, DateTime.Now.Day, 0, 0, 0), new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 23, 59, 59), SessionObject.OwnerID, defaultAnimalsID);
+                // The range runs from the first of January this year; the end time of 23:59:59
+                // today makes rows from the whole current day fall inside it.
+                NewAnimalTableAdapter.Fill(this.NewAnimalDataSet.GetNewAnimalReport, new DateTime(DateTime.Now.Year, 1, 1, 0, 0, 0), new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 23, 59, 59), SessionObject.OwnerID, defaultAnimalsID);
             }
 
             // Must run after Fill, otherwise the report renders without the loaded rows.

@@ -216,6 +216,10 @@ namespace PelbeRo.Tests
 
             Assert.Equal("1,2", Numbers(l_Rows));
             Assert.Equal(new object[] { new DateTime(2024, 3, 5), "Bonsmara" }, new[] { "CapturedDateTime", "AnimalType" }.Select(l_Column => l_Rows[0][l_Column]));
+
+            // Opened without a range, the report covers this year up to today: 5 captured on the first of January.
+            InsertAnimal("5", new DateTime(DateTime.Today.Year, 1, 1));
+            Assert.Equal("5", Numbers(Open(new NewAnimalReportViewer("1"), "NewAnimalDataSet_NewAnimalDataTable")));
         }
 
         public void Dispose()
