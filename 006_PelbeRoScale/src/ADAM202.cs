@@ -75,9 +75,8 @@ namespace PelbeRo.Scale
 
             if (dataReceived.Contains("Gross Wt"))
             {
-                // The label is removed only when followed by exactly six spaces; a different gap
-                // leaves the label in the value passed on.
-                var strVal = dataReceived.Replace("Gross Wt      ", "").Replace(" kg", "").Replace("\r", "");
+                // The label is removed whatever the gap after it, and the spaces are trimmed.
+                var strVal = dataReceived.Replace("Gross Wt", "").Replace(" kg", "").Replace("\r", "").Trim();
                 OnScaleValueReceived(strVal);
             }
         }

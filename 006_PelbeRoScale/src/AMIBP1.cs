@@ -33,6 +33,11 @@ namespace PelbeRo.Scale
         /// <param name="portName">Com Port</param>
         public void InitializeScale(string portName)
         {
+            // The buffer size can only be set on a closed port, so a port that another scale left
+            // open is closed, and the close waited for, first.
+            ClosePort();
+            if (_closeThread != null)
+                _closeThread.Join();
             serialPort.ReadBufferSize = 1024;
             // ReceivedBytesThreshold of 1 is passed here, unlike the other drivers, which use 16.
             OpenPort(19200, 8, StopBits.One, Parity.None, portName, false, true, 1);
@@ -69,9 +74,10 @@ namespace PelbeRo.Scale
             // a partial frame waits for the next read.
             if (_dataReceived.IndexOf(CHAR2) != -1 && _dataReceived.IndexOf(CHAR3) != -1)
             {
-                var dataFormatted = "";
                 while (_dataReceived.IndexOf(CHAR2) != -1 && _dataReceived.IndexOf(CHAR3) != -1)
                 {
+                    // Each frame starts its own record.
+                    var dataFormatted = "";
                     // After the start character is dropped, every offset below counts from the
                     // two-digit message type.
                     _dataReceived = _dataReceived.Substring(1); //exclude CHAR2

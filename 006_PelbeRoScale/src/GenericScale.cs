@@ -19,6 +19,11 @@ namespace PelbeRo.Scale
         protected static SerialPort _serialPort;
 
         /// <summary>
+        /// The thread that closes the shared port; OpenPort waits for it before setting the port up.
+        /// </summary>
+        protected static Thread _closeThread;
+
+        /// <summary>
         ///     Scale value received Event Handler
         /// </summary>
         public event ScaleValueReceivedEventHandler ScaleValueReceived;
@@ -70,9 +75,11 @@ namespace PelbeRo.Scale
         protected void OpenPort(int baudRate, int dataBits, StopBits stopBits, Parity parity, string comPort,
                                 bool rtsEnable, bool dtrEnable, int rcvdBytesThreshold)
         {
-            // Close is started on another thread, so it can still be running while the shared port
-            // is set up and opened below.
+            // Close runs on another thread, so it is waited for before the shared port is set up
+            // and opened below.
             ClosePort();
+            if (_closeThread != null)
+                _closeThread.Join();
             serialPort.BaudRate = baudRate;
             serialPort.DataBits = dataBits;
             serialPort.StopBits = stopBits;
@@ -109,8 +116,8 @@ namespace PelbeRo.Scale
                 serialPort.DataReceived -= port_DataReceived;
 
                 //Close the Serial on a new Thread to avoid Locking the UI
-                var workerThread = new Thread(CloseSerialOnExit);
-                workerThread.Start();
+                _closeThread = new Thread(CloseSerialOnExit);
+                _closeThread.Start();
             }
         }
 
@@ -141,11 +148,19 @@ namespace PelbeRo.Scale
         {
             var skipRecord = true;
             // Lines matching none of the branches are skipped and the next line is read; a timeout
-            // in ReadLine ends this handler with an exception.
+            // in ReadLine ends this handler without a value.
             while (skipRecord != false)
             {
                 _serialPort.ReadTimeout = 2000;
-                var dataReceived = _serialPort.ReadLine();
+                string dataReceived;
+                try
+                {
+                    dataReceived = _serialPort.ReadLine();
+                }
+                catch (TimeoutException)
+                {
+                    return;
+                }
                 if (dataReceived.Contains("Gross Wt") || dataReceived.Contains("Net Wt"))
                 {
                     // The offset skips only the "W", so the text starts with "t" and the regex
@@ -153,20 +168,21 @@ namespace PelbeRo.Scale
                     var trimVal = dataReceived.Substring(dataReceived.IndexOf("Wt") + 1).Trim();
                     //This will return just number. example: returns "10.25" from "gross  wt  10.25  kg"
                     var strVal = "";
-                    // The character class keeps digits, '.', '-', '?' and '+', so stray signs can
-                    // make Parse throw.
+                    // The character class keeps digits, '.', '-', '?' and '+'; text that stray signs
+                    // leave unparsable reports no value.
                     strVal = strVal + Regex.Replace(trimVal.Trim(), @"[^-?\d+\.]", "");
                     double dVal = 0;
-                    dVal = double.Parse(strVal, CultureInfo.InvariantCulture);
-                    OnScaleValueReceived(dVal.ToString());
+                    if (double.TryParse(strVal, NumberStyles.Float, CultureInfo.InvariantCulture, out dVal))
+                        OnScaleValueReceived(dVal.ToString());
                     skipRecord = false;
                 }
                 else if (dataReceived.Contains("GROSS"))
                 {
-                    var trimVal = Regex.Replace(dataReceived, "[^0-9.]", "");
+                    // The minus sign is kept, so a negative gross weight stays negative.
+                    var trimVal = Regex.Replace(dataReceived, "[^-0-9.]", "");
                     double dVal = 0;
-                    dVal = double.Parse(trimVal, CultureInfo.InvariantCulture);
-                    OnScaleValueReceived(dVal.ToString());
+                    if (double.TryParse(trimVal, NumberStyles.Float, CultureInfo.InvariantCulture, out dVal))
+                        OnScaleValueReceived(dVal.ToString());
                     skipRecord = false;
                 }
                 else if (dataReceived.Contains("\r"))
@@ -177,14 +193,15 @@ namespace PelbeRo.Scale
                     double dVal = 0;
                     try
                     {
-                        // An unparsable line reports 0 rather than stopping the loop.
+                        // An unparsable line, such as a status line, reports no value rather than
+                        // stopping the loop.
                         dVal = double.Parse(strVal, CultureInfo.InvariantCulture);
+                        OnScaleValueReceived(dVal.ToString());
                     }
                     catch (Exception)
                     {
                     }
 
-                    OnScaleValueReceived(dVal.ToString());
                     skipRecord = false;
                 }
             }

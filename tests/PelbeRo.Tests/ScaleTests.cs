@@ -24,13 +24,16 @@ namespace PelbeRo.Tests
         [InlineData("Ruddweigh 300", "Ruddweigh300", 38400, true, false, "!",
                     new[] { "ST 125.5 kg\0\0", "GS 130.0 kg\0\0" }, new[] { "125.5 kg", "130.0 kg" })]
         [InlineData("AMI BP-1", "AMIBP1", 19200, false, true, "\u000201\u0003",
-                    new[] { AMI_HEAD, AMI_TAIL + "\u000204\u0003" },
-                    new[] { "982000123456789|1/2/3|50|4/5/6|10|7/8/9|0|10/11/12|12.3" })]
-        [InlineData("ADAM AE202", "ADAM202", 9600, true, false, "", new[] { "Gross Wt      3.100 kg\r" }, new[] { "3.100" })]
+                    new[] { AMI_HEAD, AMI_TAIL + "\u000204\u0003", AMI_HEAD + AMI_TAIL + AMI_HEAD + AMI_TAIL },
+                    new[] { "982000123456789|1/2/3|50|4/5/6|10|7/8/9|0|10/11/12|12.3", "982000123456789|1/2/3|50|4/5/6|10|7/8/9|0|10/11/12|12.3",
+                            "982000123456789|1/2/3|50|4/5/6|10|7/8/9|0|10/11/12|12.3" })]
+        [InlineData("ADAM AE202", "ADAM202", 9600, true, false, "", new[] { "Gross Wt      3.100 kg\r", "Gross Wt    4.200 kg\r" }, new[] { "3.100", "4.200" })]
+        // A weight of dashes (a stray sign) reports nothing.
         [InlineData("TRU-Test (XR3000)", "GenericScale", 9600, true, false, "",
-                    new[] { "Gross Wt    10.25 kg\r\n", "Net Wt   -2.5 kg\r\n" }, new[] { "10.25", "-2.5" })]
+                    new[] { "Gross Wt    10.25 kg\r\n", "Net Wt   -2.5 kg\r\n", "Gross Wt  -- kg\r\n" }, new[] { "10.25", "-2.5" })]
+        // A status line and a line cut off before its end (which times out) report nothing.
         [InlineData(ScaleType.Scale_3, "GenericScale", 9600, true, false, "",
-                    new[] { "GROSS   12.5 kg\r\n", "   7.5\r\n" }, new[] { "12.5", "7.5" })]
+                    new[] { "GROSS   12.5 kg\r\n", "GROSS  -3.5 kg\r\n", "   7.5\r\n", "  OVER\r\n", "   9.5" }, new[] { "12.5", "-3.5", "7.5" })]
         public void CreateScale_OpensPortAndReportsWeights(object p_Scale, string p_Driver, int p_BaudRate, bool p_Rts,
                                                            bool p_Dtr, string p_Start, string[] p_Sent, string[] p_Expected)
         {
@@ -50,6 +53,19 @@ namespace PelbeRo.Tests
             foreach (var l_Data in p_Sent)
                 m_Pty.Send(l_Port, l_Data);
             Assert.Equal(p_Expected, l_Values);
+        }
+
+        [Fact]
+        public void CreateScale_AgainWhileThePortIsOpen_ReopensIt()
+        {
+            ScaleFactory.CreateScale(ScaleType.Scale_3, m_Pty.PortName);
+            m_Scale = ScaleFactory.CreateScale(ScaleType.AMI_BP1, m_Pty.PortName);
+            Thread.Sleep(200);
+            var l_Port = (SerialPort)s_Port.GetValue(null);
+
+            Assert.True(l_Port.IsOpen);
+            Assert.Equal(19200, l_Port.BaudRate);
+            Assert.Equal("\u000201\u0003", m_Pty.Receive(4));
         }
 
         [Fact]
