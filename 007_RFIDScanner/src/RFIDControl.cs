@@ -101,13 +101,17 @@ namespace RFIDScanner
                 // line throws, and the catch shows the error.
                 string[] cleanData = RawData.Split(' ');
 
-                if(parentControl == null && (currentControlName == null || currentControlName.Equals(""))){
+                if(parentControl == null || (currentControlName == null || currentControlName.Equals(""))){
                     throw new System.Exception("ParentControl and CurrentControlName properties can't be null.");
                 }
                 ((System.Windows.Forms.TextBox)parentControl.Controls.Find(currentControlName, true).GetValue(0)).Text = cleanData[2].Substring(0, 12);
 
-                // Runs on the reader thread and needs currentControlParent to be a Form.
-                btnCancel_Click(sender, e); // Close the RFID Scanner control.
+                // The port cannot be closed inside its own event handler, nor the form from the
+                // reader thread, so the close runs on the UI thread once this handler has returned.
+                // It needs currentControlParent to be a Form. Later reads no longer reach this
+                // handler, so the close is queued once.
+                this.serialPort.DataReceived -= new System.IO.Ports.SerialDataReceivedEventHandler(this.serialPort_DataReceived);
+                this.BeginInvoke(new System.EventHandler(btnCancel_Click), sender, e); // Close the RFID Scanner control.
             }
             catch (System.Exception ex)
             {
@@ -149,6 +153,24 @@ namespace RFIDScanner
         #endregion ControlActivity
 
         #region MyRegion
+        /// <summary>
+        /// The reader's serial port, for example "COM3"; set before scanning.
+        /// </summary>
+        public string PortName
+        {
+            get { return this.serialPort.PortName; }
+            set { this.serialPort.PortName = value; }
+        }
+
+        /// <summary>
+        /// The reader's baud rate; set before scanning.
+        /// </summary>
+        public int BaudRate
+        {
+            get { return this.serialPort.BaudRate; }
+            set { this.serialPort.BaudRate = value; }
+        }
+
         /// <summary>
         /// Call before scanning; the target must be a TextBox under p_ParentControl.
         /// </summary>

@@ -35,13 +35,15 @@ namespace PelbeRo.Tests
             {
                 var l_Port = Field<SerialPort>("serialPort");
                 var l_Scan = Field<Button>("btnScan");
-                l_Port.PortName = l_Pty.PortName;
+                m_Control.PortName = l_Pty.PortName;
 
                 l_Scan.PerformClick();
                 Assert.True(l_Port.IsOpen);
                 Assert.False(l_Scan.Enabled);
 
                 l_Pty.Send(l_Port, "TAG 1 982000123456789\r\n");
+                // The host is closed on the UI thread once the reader's handler has returned.
+                Application.DoEvents();
                 Assert.Equal("982000123456", m_Tag.Text);
                 Assert.True(m_Host.IsDisposed);
                 Assert.False(l_Port.IsOpen);
@@ -51,7 +53,7 @@ namespace PelbeRo.Tests
         [Fact]
         public void StartScan_ShowsMessageWhenPortFails()
         {
-            Field<SerialPort>("serialPort").PortName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            m_Control.PortName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             var l_Scan = Field<Button>("btnScan");
             Form l_Message = null;
             using (var l_Timer = new Timer { Interval = 100 })
