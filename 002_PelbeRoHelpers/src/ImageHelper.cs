@@ -41,6 +41,7 @@ namespace PelbeRo.Helpers
             // through the same Bitmap path.
             Bitmap bmp = this.IsPdf ? new Bitmap(new System.IO.MemoryStream(this.GetData(data))) : new Bitmap(new System.IO.MemoryStream(data));
             this.ResizeImage(bmp);
+            bmp.Dispose();
             // A PDF keeps its original bytes; any other input is stored as the encoded
             // display-size picture, not the upload.
             this.Bytes = this.IsPdf ? data : Compression.ImageToByteArray(this.Picture);
@@ -56,6 +57,7 @@ namespace PelbeRo.Helpers
                 Graphics gfx = Graphics.FromImage(img);
                 gfx.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
                 oPage.Draw(gfx);
+                gfx.Dispose();
                 using (var ms = new System.IO.MemoryStream())
                 {
                     img.Save(ms, ImageFormat.Png);
