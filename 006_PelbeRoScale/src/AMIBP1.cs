@@ -35,9 +35,7 @@ namespace PelbeRo.Scale
         {
             // The buffer size can only be set on a closed port, so a port that another scale left
             // open is closed, and the close waited for, first.
-            ClosePort();
-            if (_closeThread != null)
-                _closeThread.Join();
+            ClosePortAndWait();
             serialPort.ReadBufferSize = 1024;
             // ReceivedBytesThreshold of 1 is passed here, unlike the other drivers, which use 16.
             OpenPort(19200, 8, StopBits.One, Parity.None, portName, false, true, 1);

@@ -21,7 +21,7 @@ namespace PelbeRo.Scale
         /// <summary>
         /// The thread that closes the shared port; OpenPort waits for it before setting the port up.
         /// </summary>
-        protected static Thread _closeThread;
+        private static Thread _closeThread;
 
         /// <summary>
         ///     Scale value received Event Handler
@@ -75,11 +75,7 @@ namespace PelbeRo.Scale
         protected void OpenPort(int baudRate, int dataBits, StopBits stopBits, Parity parity, string comPort,
                                 bool rtsEnable, bool dtrEnable, int rcvdBytesThreshold)
         {
-            // Close runs on another thread, so it is waited for before the shared port is set up
-            // and opened below.
-            ClosePort();
-            if (_closeThread != null)
-                _closeThread.Join();
+            ClosePortAndWait();
             serialPort.BaudRate = baudRate;
             serialPort.DataBits = dataBits;
             serialPort.StopBits = stopBits;
@@ -119,6 +115,16 @@ namespace PelbeRo.Scale
                 _closeThread = new Thread(CloseSerialOnExit);
                 _closeThread.Start();
             }
+        }
+
+        /// <summary>
+        /// Closes the port and waits for the close thread, so the shared port can be set up again.
+        /// </summary>
+        protected void ClosePortAndWait()
+        {
+            ClosePort();
+            if (_closeThread != null)
+                _closeThread.Join();
         }
 
         /// <summary>
